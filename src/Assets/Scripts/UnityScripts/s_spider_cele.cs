@@ -67,7 +67,7 @@ public class s_spider_cele : MonoBehaviour
 					
 					speed = spazioPercorso / Time.deltaTime;
 				
-					transform.Translate(diz * Time.deltaTime * speedWalk / dizmag);
+					transform.Translate(diz * Time.deltaTime * speedWalk / dizmag, Space.World);
 					Debug.Log(speed);
 					lastPosition = transform.position;
 				}
@@ -90,7 +90,7 @@ public class s_spider_cele : MonoBehaviour
 					
 					speed = spazioPercorso / Time.deltaTime;
 					
-					transform.Translate(diz * Time.deltaTime * speedRun / dizmag);
+					transform.Translate(diz * Time.deltaTime * speedRun / dizmag, Space.World);
 					Debug.Log(speed);
 					lastPosition = transform.position;
 				}
@@ -113,7 +113,7 @@ public class s_spider_cele : MonoBehaviour
 					
 					speed = spazioPercorso / Time.deltaTime;
 					
-					transform.Translate(diz * Time.deltaTime * speedRun * 2 / dizmag);
+					transform.Translate(diz * Time.deltaTime * speedRun * 2 / dizmag, Space.World);
 					Debug.Log(speed);
 					lastPosition = transform.position;
 				}
