@@ -44,7 +44,7 @@ public static class Program
     {
         var word = line.Split(' ');
         float Number(int i) => float.Parse(word[i], CultureInfo.InvariantCulture);
-        GameObject Named() => Engine.Find(word[1]) ?? throw new ArgumentException("no object " + word[1]);
+        GameObject Named() => GameObject.Find(word[1]) ?? throw new ArgumentException("no object " + word[1]);
         switch (word[0])
         {
             case "click": Engine.click = new Vector2(Number(1), Number(2)); break;

@@ -33,9 +33,9 @@ public class Play
     // What the last commands printed, and the screen drawn last.
     protected string output => writer.ToString().Substring(from);
     protected string Gui => writer.ToString().Substring(writer.ToString().LastIndexOf("GUI:"));
-    protected static Transform Find(string name) => Engine.Find(name).transform;
+    protected static Transform Find(string name) => GameObject.Find(name).transform;
     protected static T Get<T>(string name) where T : Component => (T)Find(name).GetComponent(typeof(T));
-    protected static string Look(string name) => Program.Describe(Engine.Find(name));
+    protected static string Look(string name) => Program.Describe(GameObject.Find(name));
 }
 
 public class DragonScene : Play
@@ -167,7 +167,6 @@ public class DragonScene : Play
         Load("dragon", "wait 3");
         Assert.Contains("position (-1.80, 0.00, 6.00)", Look("gravityCube"));
         Assert.Contains("euler (0.00, 343.30, 0.00)", Look("bubble"));
-        Assert.Equal(Find("gravityCube").position.x.ToString(), Get<TextMesh>("valueX").text);
         Run("move gravityAndroid 0 -10 0", "wait 3");
         Assert.True(s_lookat_gravity.orizzontale);
         Assert.Contains("euler (0.00, 90.00, 0.00)", Look("bubble"));
@@ -208,12 +207,40 @@ public class DragonScene : Play
     }
 
     [Fact]
-    public void HostObjectsTakeTheirPlaceAtStart()
+    public void ReadoutsShowTheCubesPosition()
+    {
+        Load("dragon", "wait 1");
+        var p = Find("gravityCube").position;
+        Assert.Equal(new[] { p.x.ToString(), p.y.ToString(), p.z.ToString() }, new[] { "valueX", "valueY", "valueZ" }.Select(n => Get<TextMesh>(n).text));
+    }
+
+    [Fact]
+    public void TouchOnTheTrackerTextureOpensSupport()
     {
         Load("dragon", "touch 520 20", "touch 520 920");
         Assert.Single(output.Split("OpenURL http://www.tracker-support.example/support").Skip(1));
+    }
+
+    [Fact]
+    public void RitaraGuiIsScaledToTheScreen()
+    {
+        Load("dragon");
         Assert.Contains("position (20.00, 35.56, 0.00)", Look("ritaraGui"));
+    }
+
+    [Fact]
+    public void GestioneParentGoesUnderDummyCamera()
+    {
+        Load("dragon");
         Assert.Contains("parent dummyCamera", Look("dragonParent"));
+    }
+
+    [Fact]
+    public void GuiTextDragonDrawsItsLabels()
+    {
+        Load("dragon");
+        Assert.Contains("Label [10 10 300 20] Use the WASD keys  to move", Gui);
+        Assert.Contains("Label [10 30 300 20] Hold 'Shift' to run", Gui);
         Assert.Contains("Label [10 50 300 20] Press the keys 1-9 to test extra animations", Gui);
     }
 }

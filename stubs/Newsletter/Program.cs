@@ -29,7 +29,7 @@ public static class Newsletter
             lock (lists)
             {
                 if (!lists.TryGetValue(list, out var members)) lists[list] = members = new HashSet<string>();
-                if (!members.Add(email)) return Results.Text(email + " is already subscribed");
+                members.Add(email);
             }
             System.Console.WriteLine("subscribed " + email + " to " + list);
             return Results.Text(email + " subscribed");

@@ -33,8 +33,6 @@ namespace UnityEngine
             Random.source = new System.Random(1);
         }
 
-        public static GameObject Find(string name) => objects.Find(o => o.name == name);
-
         static List<T> All<T>() => objects.SelectMany(o => o.components).OfType<T>().ToList();
 
         public static void Frame()

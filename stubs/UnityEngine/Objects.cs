@@ -53,6 +53,7 @@ namespace UnityEngine
             return c;
         }
 
+        public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
         public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
         public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
         public Animation animation => (Animation)GetComponent(typeof(Animation));
