@@ -340,8 +340,11 @@ public class SpiderScene : Play
     [Fact]
     public void CameraTurnsTowardItsTarget()
     {
-        Load("spider", "wait 2");
-        var target = Find("spider1").position;
-        Assert.InRange(Find("camera").localEulerAngles.y, 360 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI - 3, 363 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI);
+        foreach (var from in new[] { "0 0 0", "0 0 24" })
+        {
+            Load("spider", "move camera " + from, "wait 2");
+            var target = Find("spider1").position - Find("camera").position;
+            Assert.InRange(Find("camera").localEulerAngles.y, 360 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI - 3, 363 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI);
+        }
     }
 }

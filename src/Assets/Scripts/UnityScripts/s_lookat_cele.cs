@@ -18,7 +18,7 @@ public class s_lookat_cele : MonoBehaviour
 		}
 		public virtual void Update ()
 		{
-			 Quaternion tar = Quaternion.LookRotation(target.position);
+			 Quaternion tar = Quaternion.LookRotation(target.position - transform.position);
 			 
 			 transform.rotation = Quaternion.Slerp(transform.rotation, tar, Time.deltaTime * damping);
 		}
