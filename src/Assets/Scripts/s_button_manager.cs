@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class s_button_manager : MonoBehaviour
@@ -44,61 +41,40 @@ public class s_button_manager : MonoBehaviour
     public virtual void Start()
     {
         look_at_me.position = look_at_me_menu.position;
-        IEnumerator enumerator1 =
-            UnityRuntimeServices.GetEnumerator((object) fire.transform);
-        Transform fireChild;
-        while (enumerator1.MoveNext())
+        foreach (Transform fireChild in fire.transform)
         {
-            var oldFireChild = enumerator1.Current;
-            if (!(oldFireChild is Transform))
-                oldFireChild = RuntimeServices.Coerce(oldFireChild, typeof(Transform));
-            fireChild = (Transform) oldFireChild;
-            if ((bool) ((ParticleEmitter) fireChild.GetComponent(typeof(ParticleEmitter))))
+            if (fireChild.GetComponent(typeof(ParticleEmitter)))
             {
                 ((ParticleEmitter) fireChild.GetComponent(typeof(ParticleEmitter))).emit = false;
-                UnityRuntimeServices.Update(enumerator1, fireChild);
             }
         }
     }
 
     public virtual void Update()
     {
-        if (dragon.parent == (UnityEngine.Object) dragonDummy)
+        if (dragon.parent == dragonDummy)
         {
-            var v = Time.time;
-            Transform fireChild;
-            IEnumerator enumerator2;
-            Transform jetParticle;
-            IEnumerator enumerator3;
+            var now = Time.time;
             if (crossLanguage.transform.position.y == 1 || simulaTastoFuoco)
             {
-                if (false == preAllertaFuoco)
-                    tFuoco = v + latenzaTastoVirtuale;
+                if (!preAllertaFuoco)
+                    tFuoco = now + latenzaTastoVirtuale;
                 preAllertaFuoco = true;
-                if (!acceso && !(v <= tFuoco))
+                if (!acceso && now > tFuoco)
                 {
                     RendererTastoFuoco.enabled = false;
                     refXFire.localScale = new Vector3(0.05f, 0.05f, 0.05f);
-                    enumerator2 =
-                        UnityRuntimeServices.GetEnumerator((object) fire.transform);
-                    while (enumerator2.MoveNext())
+                    foreach (Transform fireChild in fire.transform)
                     {
-                        var oldFireChild = enumerator2.Current;
-                        if (!(oldFireChild is Transform))
-                            oldFireChild = RuntimeServices.Coerce(oldFireChild, typeof(Transform));
-                        fireChild = (Transform) oldFireChild;
-                        if ((bool) ((ParticleEmitter) fireChild.GetComponent(typeof(ParticleEmitter))))
+                        if (fireChild.GetComponent(typeof(ParticleEmitter)))
                         {
                             ((ParticleEmitter) fireChild.GetComponent(typeof(ParticleEmitter))).emit =
                                 true;
-                            UnityRuntimeServices.Update(enumerator2, fireChild);
                         }
 
-                        var _local4 = 50;
-                        var _local5 = jaw.localEulerAngles;
-                        var _local6 = _local5;
-                        _local6.x = _local4;
-                        jaw.localEulerAngles = _local6;
+                        var jawAngles = jaw.localEulerAngles;
+                        jawAngles.x = 50;
+                        jaw.localEulerAngles = jawAngles;
                         acceso = true;
                         RendererTastoFuoco.enabled = false;
                     }
@@ -108,40 +84,31 @@ public class s_button_manager : MonoBehaviour
             {
                 RendererTastoFuoco.enabled = true;
                 preAllertaFuoco = false;
-                if (acceso != false)
+                if (acceso)
                 {
                     refXFire.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-                    enumerator3 =
-                        UnityRuntimeServices.GetEnumerator((object) fire.transform);
-                    while (enumerator3.MoveNext())
+                    foreach (Transform jetParticle in fire.transform)
                     {
-                        var oldJetParticle = enumerator3.Current;
-                        if (!(oldJetParticle is Transform))
-                            oldJetParticle = RuntimeServices.Coerce(oldJetParticle, typeof(Transform));
-                        jetParticle = (Transform) oldJetParticle;
-                        if ((bool) ((ParticleEmitter) jetParticle.GetComponent(typeof(ParticleEmitter))))
+                        if (jetParticle.GetComponent(typeof(ParticleEmitter)))
                         {
                             ((ParticleEmitter) jetParticle.GetComponent(typeof(ParticleEmitter))).emit =
                                 false;
-                            UnityRuntimeServices.Update(enumerator3, jetParticle);
                         }
                     }
 
-                    var _local7 = 0;
-                    var _local8 = jaw.localEulerAngles;
-                    var _local9 = _local8;
-                    _local9.x = _local7;
-                    jaw.localEulerAngles = _local9;
+                    var jawAngles = jaw.localEulerAngles;
+                    jawAngles.x = 0;
+                    jaw.localEulerAngles = jawAngles;
                     acceso = false;
                 }
             }
 
             if (crossLanguage.transform.position.x == 1 || simulaTastoOcchio)
             {
-                if (false == preAllertaOcchio)
-                    tOcchio = v + latenzaTastoVirtuale/2;
+                if (!preAllertaOcchio)
+                    tOcchio = now + latenzaTastoVirtuale/2;
                 preAllertaOcchio = true;
-                if ((double) v > tOcchio)
+                if (now > tOcchio)
                 {
                     RendererTastoOcchio.enabled = false;
                     look_at_me.position = look_at_me_Camera.position;
@@ -156,10 +123,10 @@ public class s_button_manager : MonoBehaviour
 
             if (crossLanguage.transform.localScale.x == 1 || simulaTastoCroce)
             {
-                if (false == preAllertaCroce)
-                    tCroce = v + latenzaTastoVirtuale;
+                if (!preAllertaCroce)
+                    tCroce = now + latenzaTastoVirtuale;
                 preAllertaCroce = true;
-                if ((double) v > tCroce)
+                if (now > tCroce)
                 {
                     RendererTastoCroce.enabled = false;
                     s_dragon_control.tastoCroce = true;
