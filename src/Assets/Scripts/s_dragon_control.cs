@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -68,7 +67,7 @@ public class s_dragon_control : MonoBehaviour
         animation["fly"].wrapMode = WrapMode.Loop;
         animation["loopturn"].wrapMode = WrapMode.Loop;
         animation["glide"].wrapMode = WrapMode.Loop;
-        orizzontalePrima = false == s_lookat_gravity.orizzontale;
+        orizzontalePrima = !s_lookat_gravity.orizzontale;
     }
 
     public virtual void Update()
@@ -78,13 +77,13 @@ public class s_dragon_control : MonoBehaviour
                 dummyCamera.localPosition = new Vector3(20, 20, 20);
             else
                 dummyCamera.localPosition = posizioneInizialeDummyCamera;
-        if (gameOn && transform.parent != (UnityEngine.Object) dummyDragon)
+        if (gameOn && transform.parent != dummyDragon)
             AttaccaAlDummy();
-        if (transform.parent == (UnityEngine.Object) dummyDragon)
+        if (transform.parent == dummyDragon)
         {
             menux = false;
             if (orizzontalePrima != s_lookat_gravity.orizzontale || reset)
-            if (false == sonoInLoop)
+            if (!sonoInLoop)
             {
                 reset = false;
                 transform.localPosition = posizioneInizialeDragon;
@@ -99,7 +98,7 @@ public class s_dragon_control : MonoBehaviour
             {
                 diz = sulPavimento - transform.position;
                 dizmag = diz.magnitude;
-                if (!(dizmag <= 0.1f))
+                if (dizmag > 0.1f)
                     transform.Translate(diz*Time.deltaTime/dizmag*parametrillo, Space.World);
                 else
                     transform.position = sulPavimento;
@@ -108,7 +107,7 @@ public class s_dragon_control : MonoBehaviour
             {
                 diz = riferimentoPerDrago.transform.position - transform.position;
                 dizmag = diz.magnitude;
-                if (!(dizmag <= 0.1f))
+                if (dizmag > 0.1f)
                     transform.Translate(diz*Time.deltaTime/dizmag*parametrillo, Space.World);
                 else
                     transform.position = riferimentoPerDrago.position;
@@ -120,27 +119,23 @@ public class s_dragon_control : MonoBehaviour
             {
                 reset = true;
                 sonoInLoop = false;
-                var _local1 = 0;
-                var _local2 = dummyDragon.position;
-                var _local3 = _local2;
-                _local3.y = _local1;
-                dummyDragon.position = _local3;
+                var dummyPosition = dummyDragon.position;
+                dummyPosition.y = 0;
+                dummyDragon.position = dummyPosition;
                 PlayFly();
             }
 
             if (sonoInLoop)
             {
                 distanzaTargetCamera = Vector3.Distance(dummyDragon.position, acamera.position);
-                if (!(distanzaTargetCamera >= distanzaMinima))
+                if (distanzaTargetCamera < distanzaMinima)
                 {
                     nuovaPosizioneDummyDragon = posizioneInizialeDummy.y -
                                                 (distanzaMinima - distanzaTargetCamera);
-                    var _local4 = Mathf.SmoothDamp(dummyDragon.position.y, nuovaPosizioneDummyDragon,
+                    var dummyPosition = dummyDragon.position;
+                    dummyPosition.y = Mathf.SmoothDamp(dummyDragon.position.y, nuovaPosizioneDummyDragon,
                         ref yVelocity, smoothTime);
-                    var _local5 = dummyDragon.position;
-                    var _local6 = _local5;
-                    _local6.y = _local4;
-                    dummyDragon.position = _local6;
+                    dummyDragon.position = dummyPosition;
                     Debug.Log(distanzaTargetCamera);
                     Debug.Log(dummyDragon.position.y);
                 }
