@@ -92,6 +92,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = MathF.PI;
         public const float Deg2Rad = MathF.PI / 180;
         public static float Sin(float f) => MathF.Sin(f);
         public static float Floor(float f) => MathF.Floor(f);

@@ -39,27 +39,22 @@ public class JetLight : MonoBehaviour
         dx = 0.005f * Mathf.Sin(MoveX);
         dy = 0.005f * Mathf.Sin(MoveY);
         dz = 0.005f * Mathf.Sin(MoveZ);
-        var _local1 = MyPos.x + dx;
-        var _local2 = transform.position;
-        _local2.x = _local1;
-        transform.position = _local2;
-        _local1 = MyPos.y + dy;
-        _local2 = transform.position;
-        _local2.y = _local1;
-        transform.position = _local2;
-        _local1 = MyPos.z + dz;
-        _local2 = transform.position;
-        _local2.z = _local1;
-        transform.position = _local2;
+        var position = transform.position;
+        position.x = MyPos.x + dx;
+        transform.position = position;
+        position = transform.position;
+        position.y = MyPos.y + dy;
+        transform.position = position;
+        position = transform.position;
+        position.z = MyPos.z + dz;
+        transform.position = position;
     }
 
     public virtual float PowerCol()
     {
-        var oldV = MyRandom + (Time.time + 0.2f) * 0.8f;
-        double v;
-        oldV = oldV - Mathf.Floor(oldV);
-        v = Mathf.Sin(oldV * 2 * 3.1415927f);
-        return (float)v * 0.1f + 0.9f;
+        var phase = MyRandom + (Time.time + 0.2f) * 0.8f;
+        phase = phase - Mathf.Floor(phase);
+        return Mathf.Sin(phase * 2 * Mathf.PI) * 0.1f + 0.9f;
     }
 
     public virtual void Main()
