@@ -67,7 +67,7 @@ public static class Program
         Engine.Frame();
     }
 
-    // The object's pose and the state of its components that the jobs change.
+    // The object's pose and the state of its components that the scripts change.
     public static string Describe(GameObject g)
     {
         var t = g.transform;

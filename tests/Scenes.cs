@@ -1,5 +1,5 @@
-// Each job driven through the example's scenes as a player would: input commands, then the printed
-// screen or the state of the objects.
+// What the app does, driven through the example's scenes as a player would: input commands, then the
+// printed screen or the state of the objects.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,10 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using System.Security;
-using System.Security.Permissions;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class s_text_box : MonoBehaviour
@@ -30,10 +26,10 @@ public class s_text_box : MonoBehaviour
 		style.font = fontz;
 		textFieldString = GUI.TextField(new Rect(250f, 400f, 500f, 50f), textFieldString, 100, style);
 		zemail = textFieldString;
-		if (transform.position.x == 1 && GUI.Button(new Rect(Screen.width / 2 - 50, 100f, 100f, 30f), "Submit") && transform.position.x == 1)
+		if (transform.position.x == 1 && GUI.Button(new Rect(Screen.width / 2 - 50, 100f, 100f, 30f), "Submit"))
 		{
-			MonoBehaviour.print("Hello");
-			StartCoroutine_Auto(MailchimpPost());
+			print("Hello");
+			StartCoroutine(MailchimpPost());
 		}
 	}
 
@@ -52,7 +48,7 @@ public class s_text_box : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log(RuntimeServices.op_Addition("WWW Error: ", www.error));
+			Debug.Log("WWW Error: " + www.error);
 		}
 	}
 

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using System.Security;
-using System.Security.Permissions;
 
 [Serializable]
 public class s_val_GUI_cube : MonoBehaviour

@@ -82,7 +82,6 @@ namespace UnityEngine
     {
         internal bool started;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(routine);
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
         public static void print(object message) => Debug.Log(message);
     }
 
