@@ -133,7 +133,7 @@ public class s_dragon_control : MonoBehaviour
                     nuovaPosizioneDummyDragon = posizioneInizialeDummy.y -
                                                 (distanzaMinima - distanzaTargetCamera);
                     var dummyPosition = dummyDragon.position;
-                    dummyPosition.y = Mathf.SmoothDamp(dummyDragon.position.y, nuovaPosizioneDummyDragon,
+                    dummyPosition.y = Mathf.SmoothDamp(dummyPosition.y, nuovaPosizioneDummyDragon,
                         ref yVelocity, smoothTime);
                     dummyDragon.position = dummyPosition;
                     Debug.Log(distanzaTargetCamera);
