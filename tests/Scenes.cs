@@ -344,7 +344,8 @@ public class SpiderScene : Play
         {
             Load("spider", "move camera " + from, "wait 2");
             var target = Find("spider1").position - Find("camera").position;
-            Assert.InRange(Find("camera").localEulerAngles.y, 360 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI - 3, 363 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI);
+            var yaw = 360 + MathF.Atan2(target.x, target.z) * 180 / MathF.PI;
+            Assert.InRange(Find("camera").localEulerAngles.y, yaw - 3, yaw + 3);
         }
     }
 }
